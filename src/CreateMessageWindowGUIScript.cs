@@ -457,7 +457,8 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 
 		CharaNameSet();
 
-		// Coming from the title or scene mode, text starts from the next scenario line. The first
+		// Coming from the title or scene mode, text starts on the line after line 0 (or the replay's
+		// label), and the next advance runs the line after the shown one. The first
 		// backlog entry is rebuilt from the save system's stored voice, text and name.
 		if(GameFrom == "GameTitle" || GameFrom == "SceneMode"){
 			show_next_text = false;
@@ -467,7 +468,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			backupmes = text;
 			text = LoadScenarioScript.GetShowText();
 			text_num = LoadScenarioScript.GetShowTextLength();
-			LoadScenarioScript.ShowTextNumPlus();
 
 			FadeInOutScript.StartAlphaFade(Color.black, true, 1.0f, 1.1f);
 
@@ -1033,6 +1033,14 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			CreateVoiceScript.instanse.StopVoice();
 		}
 		
+		// The calendar runs down in milliseconds and slides in 100 px a frame.
+		if (Calenderf > 0){
+			Calenderf -= Time.deltaTime * 1000;
+			if (CalenderPosx < 0){
+				CalenderPosx += 100;
+			}
+		}
+
 		// Volumes are applied on the first Update, after every audio script has run its Start.
 		if (FirstSystem){
 			CreateSoundScript.instanse.ChackBGMVol(QSaveQLoadScript.instanse.BGMvol);
@@ -2011,6 +2019,14 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				}
 			}
 		}
+		// Calendar: day panel, month, the date's two digits and the weekday.
+		if (Calenderf > 0){
+			GUI.DrawTexture(new Rect(CalenderPosx + winaspx, 20 + winaspy, c2d[0].width, c2d[0].height), c2d[0]);
+			GUI.DrawTexture(new Rect(CalenderPosx + 20 + winaspx, 40 + winaspy, c2d[1].width, c2d[1].height), c2d[1]);
+			GUI.DrawTexture(new Rect(CalenderPosx + 70 + winaspx, 40 + winaspy, c2d[2].width, c2d[2].height), c2d[2]);
+			GUI.DrawTexture(new Rect(CalenderPosx + 100 + winaspx, 40 + winaspy, c2d[3].width, c2d[3].height), c2d[3]);
+			GUI.DrawTexture(new Rect(CalenderPosx + 130 + winaspx, 80 + winaspy, c2d[4].width, c2d[4].height), c2d[4]);
+		}
 		// Drawn after the windows, so the black fully covers them. The shake images are drawn over
 		// it.
 		if(blsw){
@@ -2160,8 +2176,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// "1" picks the alternate window images. SetPos is not called here, so positions still use the
-	/// old sizes until the next layout change.
+	/// "1" picks the alternate window images, and the windows are laid out again for their sizes.
 	/// </summary>
 	public void ChangeWindow(string sw){
 		if (sw == "1"){
@@ -2174,6 +2189,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		
 		t2d[0] = FileLoad.LoadTexture2D(@"sysimage", mes_window);
 		t2d[1] = FileLoad.LoadTexture2D(@"sysimage", name_window);
+		SetPos();
 	}
 	
 	public void ChengeActive(bool sw){
@@ -2445,7 +2461,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			c2d[3] = FileLoad.LoadTexture2D(@"sysimage", "k_m-" + 9);
 		}
 		
-		// Calenderf and CalenderPosx are set here but are not read in this class.
+		// OnGUI shows the calendar for Calenderf milliseconds, sliding in from CalenderPosx.
 		Calenderf = 2000;
 		
 		CalenderPosx = -1000;

@@ -5,7 +5,8 @@ public class FadeScript : MonoBehaviour {
 	public Texture blackTexture;
 
 	void Start () {
-
+		// 黒から始めてフェードインする
+		alpha = 1;
 	}
 
 	void Update () {

@@ -445,6 +445,8 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
         RainSw = true;
 
+        rain2d = LoadTexture2D("sysimage", "rain");
+
 
 
         //50
@@ -1046,8 +1048,7 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
 
 
-                // rain2d is never assigned in this class, so it has to be set before RainStart or
-                // this draw fails.
+                // rain2d is loaded by RainStart.
                 GUI.DrawTexture(new Rect(RainPos[i].x, RainPos[i].y, rain2d.width, rain2d.height), rain2d);
 
 

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The sound mode screen's hooks, called by InformationScript; the screen itself is not in this part.
+/// typenum 3 means taking input.
+/// </summary>
+public class SoundModeScript : MonoBehaviour {
+
+	public static SoundModeScript instanse;
+
+	private int typenum;
+
+	void Awake(){
+		instanse = this;
+	}
+
+	void Start(){
+		PlayerPrefs.SetString("from", "SoundMode");
+		FadeInOutScript.StartAlphaFade(Color.black, true, 0.5f, 0.1f);
+		typenum = 3;
+	}
+
+	public void PushEsc(){
+		//入力受付中のみ
+		if (typenum == 3){
+			typenum = 4;
+			FadeInOutScript.StartAlphaFade(Color.black, false, 0.5f, 0, () => Application.LoadLevel("GameTitle"));
+		}
+	}
+}
