@@ -60,9 +60,10 @@ public class FadeInOutScript : MonoBehaviour {
 	void OnGUI(){
 		// A lower depth draws in front.
 		GUI.depth = -10;
+		// Once the fade has run, the overlay is gone.
 		float t = Mathf.Clamp01((timer - delay) / time);
 		float alpha = isFadeIn ? 1 - t : t;
-		if (alpha > 0){
+		if (running && alpha > 0){
 			GUI.color = new Color(color.r, color.g, color.b, alpha);
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), tex);
 		}

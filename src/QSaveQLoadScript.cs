@@ -50,7 +50,9 @@ public class QSaveQLoadScript : MonoBehaviour {
 		// Entered from the title or the scene list, the story starts anew.
 		string from = PlayerPrefs.GetString("from");
 		if (bg == null || from == "GameTitle" || from == "SceneMode"){
-			bg = bgm = nowtext = nowname = nowvoice = OnName = pv = "empty";
+			// The story starts on the black background.
+			bg = "black";
+			bgm = nowtext = nowname = nowvoice = OnName = pv = "empty";
 			for (int i = 0; i < 5; i++){
 				fg[i] = "empty";
 			}
@@ -178,9 +180,8 @@ public class QSaveQLoadScript : MonoBehaviour {
 	/// Puts the tracked state on screen.
 	/// </summary>
 	public void AgainGameData2(){
-		if (bg != "empty"){
-			Sprite2DBGImageScript.instanse.ChangeOnylBG(bg);
-		}
+		// A background change also takes off the window's black cover.
+		Sprite2DBGImageScript.instanse.ChangeBG(bg, false);
 		Sprite2DTestScript[] chara = {Sprite2DTestScript.instanseC, Sprite2DTestScript.instanseLL, Sprite2DTestScript.instanseRR,
 			Sprite2DTestScript.instanseL, Sprite2DTestScript.instanseR};
 		for (int i = 0; i < 5; i++){

@@ -20,11 +20,11 @@ public class GameTests
 
 		// The line after the first shown one runs too.
 		Play.Next();
-		Host.Scroll();
 		Assert.Equal("静かな朝だった。", Play.Message);
 		Host.Run(0.2f);
+		Host.Scroll();
 		Host.Click(640, 300);
-		Host.Run(0.5f);
+		Host.Frame();
 		Assert.Equal("やあ、花子。", Play.Message);
 		Drawn name = Play.Draws("Label")[1];
 		Assert.Equal("太郎", name.text);

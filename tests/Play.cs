@@ -66,13 +66,13 @@ public class Play : IDisposable
 
 	public static Drawn[] Draws(string kind) { return Host.Drawn.Where(d => d.kind == kind).ToArray(); }
 
-	/// <summary>Lets the line finish typing, then Enter shows the next one.</summary>
+	/// <summary>Lets the line finish typing, then Enter shows the next one, typed out.</summary>
 	public static void Next()
 	{
 		Until(() => Window.show_next_text);
 		Host.Run(0.1f);
 		Host.Key(KeyCode.Return);
-		Host.Frame();
+		Until(() => Window == null || Window.show_next_text);
 	}
 
 	/// <summary>Runs frames until the condition holds, 20 s at most.</summary>
