@@ -40,11 +40,11 @@ public class GameTests
 	{
 		using Play p = new Play();
 		File.Delete(p.Material + "/data.txt");
-		Rijndael aes = Rijndael.Create();
-		Rfc2898DeriveBytes rfc = new Rfc2898DeriveBytes("pass", Encoding.UTF8.GetBytes("saltは必ず8バイト以上"), 1000, HashAlgorithmName.SHA1);
-		aes.BlockSize = 128;
-		aes.Key = rfc.GetBytes(32);
-		aes.IV = rfc.GetBytes(16);
+		// The scenario's own format: AES with a 32-byte key and 16-byte IV derived from "pass".
+		byte[] derived = Rfc2898DeriveBytes.Pbkdf2("pass", Encoding.UTF8.GetBytes("saltは必ず8バイト以上"), 1000, HashAlgorithmName.SHA1, 48);
+		Aes aes = Aes.Create();
+		aes.Key = derived.Take(32).ToArray();
+		aes.IV = derived.Skip(32).ToArray();
 		byte[] plain = Encoding.UTF8.GetBytes(";enc\n暗号の行。\n");
 		File.WriteAllText(p.Material + "/data.dsm", System.Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length)));
 		p.Load("GameMain");

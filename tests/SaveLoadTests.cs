@@ -147,4 +147,36 @@ public class SaveLoadTests
 		Assert.Equal(1, LoadScenarioScript.didreadnum[7]);
 		Assert.Equal(0, Host.Errors);
 	}
+
+	[Fact]
+	public void LoadScreenLeaves()
+	{
+		using Play p = Story2();
+		Host.Run(1);
+		var ways = new (System.Action leave, string scene)[] {
+			(() => Host.Click(702 + 75, 40), "SaveScene"), (() => Host.Click(1042 + 75, 40), "GameMain"),
+			(() => Host.Key(KeyCode.Escape), "GameMain"), (() => Host.Click(10, 10, 1), "GameMain") };
+		foreach (var way in ways)
+		{
+			Host.Key(KeyCode.L);
+			Play.Until(() => Host.Scene == "LoadScene");
+			Host.Run(1.5f);
+			way.leave();
+			Play.Until(() => Host.Scene == way.scene);
+			if (way.scene != "GameMain") p.Load("GameMain");
+			Host.Run(1.5f);
+			Assert.Equal("二行目、\n続き。", Play.Message);
+		}
+
+		// Entered from the title, new game and Escape go back there without asking.
+		foreach (System.Action leave in new System.Action[] { () => Host.Click(872 + 75, 40), () => Host.Key(KeyCode.Escape) })
+		{
+			p.Load("GameTitle");
+			p.Load("LoadScene");
+			Host.Run(1.5f);
+			leave();
+			Play.Until(() => Host.Scene == "GameTitle");
+		}
+		Assert.Equal(0, Host.Errors);
+	}
 }
