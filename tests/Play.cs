@@ -19,12 +19,14 @@ public class Play : IDisposable
 	{
 		string repo = AppContext.BaseDirectory;
 		while (!Directory.Exists(repo + "/GameMaterial")) repo = Path.GetDirectoryName(repo);
-		foreach (string f in Directory.GetFiles(repo + "/GameMaterial", "*", SearchOption.AllDirectories))
+		// What a run of the example saved stays behind.
+		foreach (string f in Directory.GetFiles(repo + "/GameMaterial", "*", SearchOption.AllDirectories).Where(f => !f.Contains("/SaveData/")))
 		{
 			string to = Material + f.Substring(repo.Length + "/GameMaterial".Length);
 			Directory.CreateDirectory(Path.GetDirectoryName(to));
 			File.Copy(f, to);
 		}
+		Directory.CreateDirectory(Material + "/SaveData");
 		if (data != null) File.WriteAllText(Material + "/data.txt", data);
 		Application.dataPath = Root + "/Build/Game_Data";
 		Host.Reset();

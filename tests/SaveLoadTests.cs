@@ -9,7 +9,7 @@ public class SaveLoadTests
 	const string Story = ";save\n[BG storage=\"qbg\"]\n[plbgm storage=\"night\"]\n[FG storage=\"girl\" face=\"2\" pos=\"R\"]\n[eval exp=\"f.n = 7\"]\n"
 		+ "一行目。\n[OnName name=\"花子\"]\n二行目、[r]続き。\n三行目。\n四行目。\n";
 
-	static Play Story2()
+	static Play AtSecondLine()
 	{
 		Play p = new Play();
 		File.WriteAllText(p.Material + "/data.txt", Story);
@@ -43,7 +43,7 @@ public class SaveLoadTests
 	[Fact]
 	public void QuickSaveAndQuickLoad()
 	{
-		using Play p = Story2();
+		using Play p = AtSecondLine();
 		Host.Run(0.5f);
 		Host.Key(KeyCode.F1);
 		Play.Next();
@@ -68,7 +68,7 @@ public class SaveLoadTests
 	[Fact]
 	public void MenusSaveToSlot99AndComeBack()
 	{
-		using Play p = Story2();
+		using Play p = AtSecondLine();
 		var ways = new (System.Action open, string scene)[] {
 			(() => Host.Key(KeyCode.S), "SaveScene"), (() => Host.Key(KeyCode.L), "LoadScene"), (() => Host.Key(KeyCode.C), "GameConfig"),
 			(() => Button(5), "SaveScene"), (() => Button(6), "LoadScene"), (() => Button(2), "GameConfig") };
@@ -90,7 +90,7 @@ public class SaveLoadTests
 	[Fact]
 	public void LoadScreenListsAndLoadsASlot()
 	{
-		using Play p = Story2();
+		using Play p = AtSecondLine();
 		Host.Run(0.5f);
 		File.Delete(p.SaveData("thumbnail99.png"));
 		Screen.width = 1000;
@@ -151,7 +151,7 @@ public class SaveLoadTests
 	[Fact]
 	public void LoadScreenLeaves()
 	{
-		using Play p = Story2();
+		using Play p = AtSecondLine();
 		Host.Run(1);
 		var ways = new (System.Action leave, string scene)[] {
 			(() => Host.Click(702 + 75, 40), "SaveScene"), (() => Host.Click(1042 + 75, 40), "GameMain"),
