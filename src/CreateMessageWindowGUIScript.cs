@@ -476,7 +476,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			string nametext = QSaveQLoadScript.instanse.ReturnName();
 
 			show_msg_window = true;
-			show_name_window = false;
 
 			// A voice name of "empty" or "" marks the entry as voiceless, so logs_vs stays 0 and
 			// no replay is offered.
@@ -689,13 +688,13 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						ChengeActive(show_msg_window);
 					}
 				}
+				bool advanced = false;
 				// Space or right click toggles the window. The else keeps the same press from also
 				// advancing.
 				if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(1)){
 					show_msg_window = !show_msg_window;
 					ChengeActive(show_msg_window);
 				}else{
-					bool advanced = false;
 					//次の文章へ進む
 					if(Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
 					   || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton)){
@@ -809,10 +808,11 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					}
 					//文章WaitTimeの経過
 				}else if (!TutoWait){
-					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
-					    || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton)){
-						// An advance input cuts the wait short. The countdown below then reaches
-						// below zero and loads the next line in the same frame.
+					if (!advanced && (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
+					    || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton))){
+						// A later advance input cuts the wait short; the one that reached the wait
+						// does not. The countdown below then reaches below zero and loads the next
+						// line in the same frame.
 						waittime = 0;
 					}
 					show_message = string.Empty;
@@ -903,6 +903,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					if(skipcnt <= 0){
 						skipcnt = skipcnta;
 						show_skip = true;
+						didcolor = style[0].normal.textColor;
 						if (clickbuttontimer < 0.5){
 							style[0].normal.textColor = Color.white;
 						}
@@ -971,6 +972,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					if(skipcnt <= 0){
 						skipcnt = skipcnta;
 						show_skip = true;
+						didcolor = style[0].normal.textColor;
 						if (clickbuttontimer < 0.5){
 							style[0].normal.textColor = Color.white;
 						}
@@ -1000,6 +1002,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						if (waittime != 0){
 							waittime = -1;
 						}
+						show_next_text = false;
 						m_textPos = 0;
 						LoadScenarioScript.ShowTextNumPlus();
 						backupmes = text;
@@ -1237,6 +1240,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		}
 		if(Input.GetKeyDown(KeyCode.K)){
 			if (!show_skip){
+				didcolor = style[0].normal.textColor;
 				show_next_text = false;
 				waittime = 0;
 				m_textPos = 0;

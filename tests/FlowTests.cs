@@ -14,9 +14,11 @@ public class FlowTests
 		using Play p = Play.NewGame(";sel\n[cpg]\nどれ？\n[SQ]\n[link target=*a]Aへ[endlink]\n[link target=*b]Bへ[endlink]\n[link target=*c]Cへ[endlink]\n[s]\n"
 			+ "*a\nAです。\n*b\nBです。\n[cpg]\nもう一度\n[SQ]\n[link target=*x]X[endlink]\n[link target=*y]Y[endlink]\n[link target=*z]Z[endlink]\n"
 			+ "[link target=*w]W[endlink]\n[link target=*v]V[endlink]\n[s]\n*x\nXです。\n*v\nVです。\n");
-		Play.Next();
-		Assert.True(Play.Window.wait_select);
+		// Skip runs up to the choices, which show the line behind them readable.
+		Host.Key(KeyCode.K);
+		Play.Until(() => Play.Window.wait_select);
 		Assert.Equal("どれ？", Play.Message);
+		Assert.Equal(Color.white, Play.Draws("Label")[0].color);
 		Assert.Equal(new[] { "Aへ", "Bへ", "Cへ" }, Play.Draws("Button").Where(d => d.text != null).Select(d => d.text));
 		Play.Window.SelectWindow(2, null, null, null, null);
 		Host.Frame();
@@ -25,11 +27,10 @@ public class FlowTests
 		Host.Frame();
 		Assert.Equal(Color.cyan, Row("Bへ").color);
 		Host.Click(640, 250);
-		Host.Run(0.3f);
-		Assert.Equal("Bです。", Play.Message);
-
-		Play.Next();
-		Play.Next();
+		// Skip goes on from the chosen label to the next choices.
+		Play.Until(() => Play.Window.wait_select && Play.Message == "もう一度");
+		Assert.Contains("Bです。", LoadScenarioScript.logs);
+		Assert.DoesNotContain("Aです。", LoadScenarioScript.logs);
 		Host.Move(10, 10);
 		foreach (KeyCode k in new[] { KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.UpArrow, KeyCode.DownArrow })
 			Host.Key(k);
@@ -82,7 +83,7 @@ public class FlowTests
 		Assert.Contains(Play.Draws("Texture"), d => d.texture.width == 1000 && d.rect.x == 140 && d.rect.y == 540);
 
 		Host.Run(0.2f);
-		Host.Click(640, 300);
+		Host.Key(KeyCode.Return);
 		Host.Run(0.5f);
 		Assert.Empty(Play.Draws("Label"));
 		Host.Run(0.8f);
@@ -143,12 +144,14 @@ public class FlowTests
 		Host.Run(1.5f);
 		int held = LoadScenarioScript.ReturnTextNum();
 		Host.Hold(KeyCode.LeftControl);
-		Host.Run(0.8f);
+		// Released between skipped lines: the next line is typed and shown.
+		Host.Run(0.86f);
 		Host.Release(KeyCode.LeftControl);
 		int free = LoadScenarioScript.ReturnTextNum();
 		Assert.InRange(free - held, 8, 14);
 		Host.Run(0.5f);
 		Assert.Equal(free, LoadScenarioScript.ReturnTextNum());
+		Assert.Equal("l" + free, Play.Message);
 		Assert.Equal(0, Host.Errors);
 	}
 

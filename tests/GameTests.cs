@@ -17,6 +17,7 @@ public class GameTests
 		Assert.NotEqual("こんにちは。\nここは部屋です。", Play.Message);
 		Host.Key(KeyCode.Return);
 		Assert.Equal("こんにちは。\nここは部屋です。", Play.Message);
+		Assert.Equal("花子", Play.Draws("Label")[1].text);
 
 		// The line after the first shown one runs too.
 		Play.Next();
