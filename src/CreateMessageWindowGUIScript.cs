@@ -2113,18 +2113,18 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 	#region 別スクリプトからの関数群
 	/// <summary>
 	/// Starts the fade to black. It is 3 s while Enter is held, 2 s otherwise, and 0.1 s during
-	/// skip. Nothing happens during a oneshot.
+	/// skip; at its end the black cover (blsw) stays on until BKout. Nothing happens during a oneshot.
 	/// </summary>
 	public void BKon(){
 		if (!oneshot1){
 			if (!show_skip){
 				if (Input.GetKey(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter)){
-					FadeInOutScript.StartAlphaFade(Color.black, false, 3.0f, 0.1f);
+					FadeInOutScript.StartAlphaFade(Color.black, false, 3.0f, 0.1f, () => blsw = true);
 				}else{
-					FadeInOutScript.StartAlphaFade(Color.black, false, 2.0f, 0.1f);
+					FadeInOutScript.StartAlphaFade(Color.black, false, 2.0f, 0.1f, () => blsw = true);
 				}
 			}else{
-				FadeInOutScript.StartAlphaFade(Color.black, false, 0.1f, 0.1f);
+				FadeInOutScript.StartAlphaFade(Color.black, false, 0.1f, 0.1f, () => blsw = true);
 			}
 		}
 	}

@@ -176,8 +176,11 @@ void Start()
 {
 
 FadeInOutScript.StartAlphaFade(Color.black, true, 0.5f, 0.1f);
-// PlayerPrefs.GetInt returns 0 when the key has never been written.
+// PlayerPrefs.GetInt returns 0 when the key has never been written: page 1 then.
 pagenum = PlayerPrefs.GetInt("SLPageN");
+if (pagenum == 0){
+	pagenum = 1;
+}
 //前がどこから来たのか読み込む
 GameFrom = (PlayerPrefs.GetString("from"));
 // Overwritten after reading, so the next scene sees that it was entered from this screen.

@@ -404,8 +404,6 @@ public class Sprite2DTestScript : MonoBehaviour {
 		}
 
 
-		sr_face.gameObject.SetActive( true );
-		sr_body.gameObject.SetActive( true );
 		Debug.Log( "Ln=" + Lstname + " fn="+fileName );
 		charaequal = false;
 		// Compares the whole file name with the last one shown. A match selects the faster
@@ -431,7 +429,13 @@ public class Sprite2DTestScript : MonoBehaviour {
 
 		// Must follow the body load, because the slot position is computed from the body's size.
 		SetPostion();
+		ShowLoadedImage();
+	}
 
+	// 読み込んだ体と目パチの画像を表示してフェードインする（ShowAFGImage と共通）
+	void ShowLoadedImage(){
+		sr_face.gameObject.SetActive( true );
+		sr_body.gameObject.SetActive( true );
 		// Pivot (0,1) is the top-left corner and there is 1 pixel per unit, so sizeDelta in pixels
 		// matches the texture.
 		sr_body.sprite = Sprite.Create( t2d[( 0 )], new Rect( 0, 0, t2d[( 0 )].width, t2d[( 0 )].height ), new Vector2( 0.0f, 1.0f ), 1 );
@@ -512,6 +516,7 @@ public class Sprite2DTestScript : MonoBehaviour {
 		t2d[( 3 )] = FileLoad.LoadTexture2D( "fgimage/" + CharaName + "/" + textname, faceid + "/" + 3 );
 
 		SetPostion();
+		ShowLoadedImage();
 	}
 
 	void test(){

@@ -17,6 +17,8 @@ public class TitleScript : MonoBehaviour {
 	void Start(){
 		PlayerPrefs.SetString("from", "GameTitle");
 		PlayerPrefs.SetString("base", "GameTitle");
+		// A game begun from the title is not a replay.
+		PlayerPrefs.SetString("jumptarget", string.Empty);
 		FadeInOutScript.StartAlphaFade(Color.black, true, 0.5f, 0.1f);
 		typenum = 3;
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using MyClasses;
@@ -57,10 +58,18 @@ public class PictureTests
 		File.WriteAllBytes(dir + "hana_p1_body_a.png", Play.Png(300, 500));
 		for (int i = 1; i < 4; i++) File.WriteAllBytes(dir + "hana_p1_body_a_2/" + i + ".png", Play.Png(100, 50));
 		File.WriteAllText(dir + "0.asd", "120\r\n\r\n80\r\n");
-		Sprite2DTestScript.instanseC.ShowAFGImage("hana", "body", "1", "2");
-		Assert.Equal(new Vector2(120, 80), Sprite2DTestScript.instanseC.face_pos);
-		Assert.Equal(300, Sprite2DTestScript.instanseC.t2d[0].width);
-		Assert.Equal(50, Sprite2DTestScript.instanseC.t2d[3].height);
+		Sprite2DTestScript chara = Sprite2DTestScript.instanseC;
+		chara.ShowAFGImage("hana", "body", "1", "2");
+		Assert.Equal(new Vector2(120, 80), chara.face_pos);
+		Assert.Equal(50, chara.t2d[3].height);
+		// It fades in at its slot, the face at the offset, and blinks through its three eye frames.
+		Host.Run(0.6f);
+		Assert.Equal(1, chara.sr_body.color.a);
+		Assert.Same(chara.t2d[0], chara.sr_body.sprite.texture);
+		Assert.Equal(new Vector3(-300 + 100 + 120 + 150, -80 + 140, 0), chara.rc_face.localPosition);
+		HashSet<Texture> eyes = new HashSet<Texture>();
+		for (int f = 0; f < 150; f++) { Host.Frame(); eyes.Add(chara.sr_face.sprite.texture); }
+		Assert.Equal(new HashSet<Texture> { chara.t2d[1], chara.t2d[2], chara.t2d[3] }, eyes);
 
 		Sprite2DBGImageScript.instanse.ChangeOnylBG("street");
 		Assert.Same(Sprite2DBGImageScript.t2d, Sprite2DBGImageScript.instanse.ti2d.sprite.texture);
@@ -72,7 +81,7 @@ public class PictureTests
 		Host.Run(0.1f);
 		Assert.Equal(0, Sprite2DBGImageScript.chenge_bg_prosses);
 
-		// The window's black cover, then the fade to black.
+		// The window's black cover, then the fade to black, which leaves the cover on until BKout.
 		Play.Window.callbk();
 		Host.Frame();
 		Assert.Contains(Play.Draws("Texture"), d => d.rect.width == 1280 && d.color.a == 1);
@@ -81,6 +90,11 @@ public class PictureTests
 		Host.Run(1);
 		Assert.DoesNotContain(Play.Draws("Texture"), d => d.rect.width == 1280 && d.color.a == 1);
 		Assert.Contains(Play.Draws("Texture"), d => d.color.r == 0 && d.color.a > 0.3f && d.color.a < 0.7f);
+		Host.Run(2);
+		Assert.Contains(Play.Draws("Texture"), d => d.rect.width == 1280 && d.color.a == 1);
+		Play.Window.BKout();
+		Host.Frame();
+		Assert.DoesNotContain(Play.Draws("Texture"), d => d.rect.width == 1280 && d.color.a == 1);
 		Assert.Equal(0, Host.Errors);
 	}
 }

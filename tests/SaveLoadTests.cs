@@ -97,10 +97,10 @@ public class SaveLoadTests
 		QSaveQLoadScript.instanse.SaveGameData(1);
 		Screen.width = 1280;
 		Play.Next();
-		p.Load("LoadScene");
+		// It opens on page 1.
+		Host.Key(KeyCode.L);
+		Play.Until(() => Host.Scene == "LoadScene");
 		Host.Run(1.5f);
-		Host.Click(752 + 35, 662 + 20);
-		Host.Frame();
 		Assert.Equal("二行目、 続き。", Play.Draws("Label").Single(d => d.rect.x == 284 + 220 && d.rect.y == 123 + 10).text);
 		Assert.Equal(1000, Play.Draws("Texture").Single(d => d.rect.x == 284 + 43 && d.rect.y == 123 + 7).texture.width);
 		LoadScript.instanse.ChangeBG("street");

@@ -167,6 +167,12 @@ public class ScreenTests
 		Play.Next();
 		Play.Until(() => Host.Scene == "SceneMode");
 		Assert.False(File.Exists(p.SaveData("didscene")));
+		// A game begun from the title afterwards is not a replay.
+		Host.Key(KeyCode.Escape);
+		Play.Until(() => Host.Scene == "GameTitle");
+		p.Load("GameMain");
+		Host.Run(0.5f);
+		Assert.Equal(7, Play.Draws("Button").Count(d => d.rect.y == 695));
 		Assert.Equal(0, Host.Errors);
 	}
 }
