@@ -113,10 +113,15 @@ public static class Program
 				case "release": Host.Release(Enum.Parse<KeyCode>(w[1])); break;
 				case "scroll": Host.Scroll(); break;
 				case "fullscreen": Screen.fullScreen = !Screen.fullScreen; break;
-				case "show": foreach (Drawn d in Host.Drawn) Console.WriteLine(d); break;
+				case "show":
+					foreach (Drawn d in Host.Drawn) Console.WriteLine(d);
+					foreach (Image i in Host.Pictures())
+						Console.WriteLine("Image " + i.gameObject.name + " " + i.sprite.texture.width + "x" + i.sprite.texture.height
+							+ " at " + i.transform.localPosition.x + "," + i.transform.localPosition.y + " alpha " + i.color.a);
+					break;
 				case "load": Application.LoadLevel(w[1]); Host.Frame(); break;
 				case "pref": PlayerPrefs.SetString(w[1], line.Substring(line.IndexOf(w[1]) + w[1].Length + 1)); break;
-				case "quit": return;
+				case "quit": Application.Quit(); break;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
 		}

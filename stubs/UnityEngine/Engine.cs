@@ -143,7 +143,8 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return kind + " " + rect + " " + (texture != null ? texture.width + "x" + texture.height : "'" + text + "'");
+			return kind + " " + rect + " " + (texture != null ? texture.width + "x" + texture.height : "'" + text + "'")
+				+ (color.r == 1 && color.g == 1 && color.b == 1 && color.a == 1 ? string.Empty : " color " + color);
 		}
 	}
 
@@ -159,7 +160,7 @@ namespace UnityEngine
 
 		static void Draw(string kind, Rect rect, string text, Texture texture, GUIStyle style)
 		{
-			Host.Drawn.Add(new Drawn { kind = kind, rect = rect, text = text, texture = texture, color = style != null ? style.normal.textColor : color });
+			Host.Drawn.Add(new Drawn { kind = kind, rect = rect, text = text, texture = texture, color = style != null && texture == null ? style.normal.textColor : color });
 		}
 
 		public static void Box(Rect rect, string text) { Draw("Box", rect, text, null, null); }

@@ -8,6 +8,13 @@ namespace UnityEngine
 {
 	public static class Host
 	{
+		/// <summary>The active UI Images that show a picture, for the host to list.</summary>
+		public static IEnumerable<UI.Image> Pictures()
+		{
+			foreach (GameObject o in objects)
+				if (o.activeSelf && !o.destroyed && o.GetComponent<UI.Image>() is UI.Image i && i.sprite?.texture != null) yield return i;
+		}
+
 		/// <summary>Puts a scene's objects together by name, as a scene file would.</summary>
 		public static Action<string> Builder;
 		public static string Scene;

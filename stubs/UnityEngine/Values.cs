@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color cyan { get { return new Color(0, 1, 1, 1); } }
+		public override string ToString() { return string.Format("{0:0.##},{1:0.##},{2:0.##},{3:0.##}", r, g, b, a); }
 	}
 
 	public struct Resolution
