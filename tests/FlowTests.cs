@@ -82,6 +82,7 @@ public class FlowTests
 		Play.Next();
 		Assert.Contains(Play.Draws("Texture"), d => d.texture.width == 1000 && d.rect.x == 140 && d.rect.y == 540);
 
+		// Enter that reaches a wait does not cut it short.
 		Host.Run(0.2f);
 		Host.Key(KeyCode.Return);
 		Host.Run(0.5f);
