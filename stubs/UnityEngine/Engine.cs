@@ -144,7 +144,7 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return kind + " " + rect + " " + (texture != null ? texture.width + "x" + texture.height : "'" + text + "'")
-				+ (color.r == 1 && color.g == 1 && color.b == 1 && color.a == 1 ? string.Empty : " color " + color);
+				+ (color.Equals(Color.white) ? string.Empty : " color " + color);
 		}
 	}
 

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static IEnumerable<UI.Image> Pictures()
 		{
 			foreach (GameObject o in objects)
-				if (o.activeSelf && !o.destroyed && o.GetComponent<UI.Image>() is UI.Image i && i.sprite?.texture != null) yield return i;
+				if (o.activeSelf && o.GetComponent<UI.Image>() is UI.Image i && i.sprite?.texture != null) yield return i;
 		}
 
 		/// <summary>Puts a scene's objects together by name, as a scene file would.</summary>
