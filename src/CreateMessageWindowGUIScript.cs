@@ -642,6 +642,8 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		// Read once per frame. An upward wheel (scroll > 0) advances text the same way a click
 		// does.
 		scroll = Input.GetAxis("Mouse ScrollWheel");
+		// Set when a press moved the scenario on this frame, so the wait it reached ignores it.
+		bool advanced = false;
 
 		// Input is handled only when no background change is running and no dialog is open.
 		if (Sprite2DBGImageScript.chenge_bg_prosses == 0 && !DialogSwitch){
@@ -682,13 +684,12 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				if (show_msg_window == false){
 					// While the window is hidden, the first advance input only shows it again and
 					// does not advance.
-					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) || (Input.GetMouseButtonDown(0) && !clickbutton)){
+					if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || (Input.GetMouseButtonDown(0) && !clickbutton)){
 						//動作とまらないように
 						show_msg_window = true;
 						ChengeActive(show_msg_window);
 					}
 				}
-				bool advanced = false;
 				// Space or right click toggles the window. The else keeps the same press from also
 				// advancing.
 				if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(1)){
@@ -696,7 +697,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					ChengeActive(show_msg_window);
 				}else{
 					//次の文章へ進む
-					if(Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
+					if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) 
 					   || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton)){
 						// A finished line advances only when there is no pending choice, skip is
 						// off, and the pointer has been off every button for more than 4 frames.
@@ -718,7 +719,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						}
 					}
 					//あるところまでしか進まなくする処理	
-					if (!advanced && (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
+					if (!advanced && (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) 
 					     || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton))){
 						if (show_msg_window && !show_next_text && ! wait_select && !show_skip){
 							m_textPos = text.Length;
@@ -808,7 +809,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					}
 					//文章WaitTimeの経過
 				}else if (!TutoWait){
-					if (!advanced && (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
+					if (!advanced && (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) 
 					    || scroll > 0 || (Input.GetMouseButtonDown(0) && !clickbutton))){
 						// A later advance input cuts the wait short; the one that reached the wait
 						// does not. The countdown below then reaches below zero and loads the next
@@ -831,7 +832,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					}
 				}
 				//オートモード解除
-				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter) 
+				if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) 
 				    || scroll > 0 || (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.A))){
 					if (AutoModeSwitch && !clickbutton){
 						clickbuttontimer = 0.1f;
@@ -1013,17 +1014,23 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			}
 		}
 
-		// A forced wait hides both windows until a click or Enter moves the scenario on.
+		// A forced wait hides both windows until a click or Enter, other than the press that
+		// reached it, ends it and types the next line in the window shown again.
 		if (TutoWait){
-			if (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter)){
-				
+			if (!advanced && (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))){
+				TutoWait = false;
+				waittime = 0;
+				show_msg_window = true;
 				LoadScenarioScript.ShowTextNumPlus();
-				string szText = LoadScenarioScript.GetShowText();
-				show_next_text = true;
+				text = LoadScenarioScript.GetShowText();
+				text_num = LoadScenarioScript.GetShowTextLength();
+				m_textPos = 0;
+				show_next_text = false;
 				clickbutton = false;
+			}else{
+				show_msg_window = false;
+				show_name_window = false;
 			}
-			show_msg_window = false;
-			show_name_window = false;
 		}
 		
 		if (wait_select){
@@ -1339,7 +1346,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			}else if(CursorNum == 4 && jumpstg[0] == "11"){
 				CursorNum = 5;
 			}
-		}else if(Input.GetKeyDown(KeyCode.Return) || Input.GetKey (KeyCode.KeypadEnter)){
+		}else if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)){
 			
 			string jumpName = string.Empty;
 			
@@ -2038,8 +2045,9 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		}
 		
 		// Each shake effect draws the saved screenshot over black at a moving x offset, and
-		// removes the black when its timer ends. No shake runs during skip.
-		if (! show_skip){
+		// removes the black when its timer ends. No shake runs during skip. OnGUI runs once per GUI
+		// event, so timers and steps move on the repaint event alone, once a frame.
+		if (! show_skip && Event.current.type == EventType.Repaint){
 			
 			//揺れ処理
 			if (qtimer != 0){

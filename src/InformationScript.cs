@@ -168,9 +168,9 @@ public class InformationScript : MonoBehaviour
 		}
 
 		
-		// GetMouseButton is true on every held frame, so a held right click calls PushEsc
-		// repeatedly, unlike Escape's GetKeyDown.
-		if(Input.GetMouseButton(1)){
+		// Only the frame the right button goes down counts, as Escape's GetKeyDown, so a held
+		// right click backs out once.
+		if(Input.GetMouseButtonDown(1)){
 			
 			// "from" in PlayerPrefs names the focused scene; an empty or unknown value matches no
 			// branch and does nothing.

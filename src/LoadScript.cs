@@ -251,7 +251,7 @@ savetext = new string[size];
 	t2d[14]= LoadTexture2D("recallimage", sl_hide);
 	t2d[15]= LoadTexture2D("recallimage", sl_hide);
 	t2d[16]= LoadTexture2D("recallimage", sl_hide);
-	t2d[17]= LoadTexture2D("saveloadimage","waku");
+	t2d[17]= LoadTexture2D("saveloadimage",sl_waku);
 	t2d[18]= LoadTexture2D("recallimage", sl_hide);
 	buttonnum[0]= LoadTexture2D("recallimage", number_0);
 	buttonnum[1]= LoadTexture2D("recallimage", number_1);
@@ -1197,7 +1197,7 @@ for(int i=0;i<loadsystem.Length;i++){
 /// </summary>
 private byte[] LoadBytes(string path)
 {
-    FileStream fs = new FileStream(path, FileMode.Open);
+    FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
     BinaryReader bin = new BinaryReader(fs);
     byte[] result = bin.ReadBytes((int)bin.BaseStream.Length);
     bin.Close();

@@ -879,8 +879,8 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
 
 
-            // Tries the names with _ani, then _Ani, then _ANI. If the _Ani name exists, url is
-            // emptied rather than kept; only url2 keeps that casing.
+            // Tries the names with _ani, then _Ani, then _ANI; url is emptied when none of them
+            // exists.
             if (!File.Exists(url))
             {
 
@@ -899,7 +899,7 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
                 }
 
-                else
+                if (!File.Exists(url))
                 {
 
                     url = string.Empty;
@@ -935,7 +935,7 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
                 }
 
-                else
+                if (!File.Exists(url))
                 {
 
                     url = string.Empty;
@@ -1073,7 +1073,7 @@ public class Sprite2DBGImageScript : MonoBehaviour
     private static byte[] LoadBytesDec(string path)
     {
 
-        var file = new System.IO.FileStream(path, System.IO.FileMode.Open);
+        var file = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
         var reader = new System.IO.BinaryReader(file);
 
@@ -1098,7 +1098,7 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
     {
 
-        var file = new System.IO.FileStream(path, System.IO.FileMode.Open);
+        var file = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
         var reader = new System.IO.BinaryReader(file);
 

@@ -88,7 +88,7 @@ public class Sprite2DTestScript : MonoBehaviour {
 	byte[] LoadBytes( string path ){
 		// Throws if the file does not exist. The length cast to int limits this to files under 2
 		// GB.
-		FileStream fs = new FileStream( path, System.IO.FileMode.Open );
+		FileStream fs = new FileStream( path, System.IO.FileMode.Open, System.IO.FileAccess.Read );
 		BinaryReader bin = new BinaryReader( fs );
 		byte[] data = bin.ReadBytes( (int)bin.BaseStream.Length );
 		bin.Close();
@@ -594,13 +594,13 @@ public class Sprite2DTestScript : MonoBehaviour {
 				Act.y = -( 300 * actiontimer );
 			}
 			else if( actiontimer < 0.2 ){
-				Act.y = -30 + 300 * actiontimer;
+				Act.y = -60 + 300 * actiontimer;
 			}
 			else if( actiontimer < 0.3 ){
 				Act.y = 60 - 300 * actiontimer;
 			}
 			else if( actiontimer < 0.4 ){
-				Act.y = -90 + 300 * actiontimer;
+				Act.y = -120 + 300 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
@@ -630,7 +630,7 @@ public class Sprite2DTestScript : MonoBehaviour {
 				Act.y = -( 200 * actiontimer );
 			}
 			else if( actiontimer < 0.2 ){
-				Act.y = -20 + 200 * actiontimer;
+				Act.y = -40 + 200 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
@@ -643,10 +643,10 @@ public class Sprite2DTestScript : MonoBehaviour {
 				Act.x = -( 300 * actiontimer );
 			}
 			else if( actiontimer < 0.15 ){
-				Act.x = -15 + 300 * actiontimer;
+				Act.x = -30 + 300 * actiontimer;
 			}
 			else if( actiontimer < 0.2 ){
-				Act.x = 45 - 300 * actiontimer;
+				Act.x = 60 - 300 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
@@ -710,7 +710,7 @@ public class Sprite2DTestScript : MonoBehaviour {
 				Act.y = 200 - 125 * actiontimer;
 			}
 			else if( actiontimer < 2.4 ){
-				Act.y = 400 + 125 * actiontimer;
+				Act.y = -200 + 125 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
@@ -727,28 +727,28 @@ public class Sprite2DTestScript : MonoBehaviour {
 				Act.y = -20 + 25 * actiontimer;
 			}
 			else if( actiontimer < 1.2 ){
-				Act.y = -( 25 * actiontimer );
+				Act.y = 20 - 25 * actiontimer;
 			}
 			else if( actiontimer < 1.6 ){
-				Act.y = -20 + 25 * actiontimer;
+				Act.y = -40 + 25 * actiontimer;
 			}
 			else if( actiontimer < 2.0 ){
-				Act.y = -( 25 * actiontimer );
+				Act.y = 40 - 25 * actiontimer;
 			}
 			else if( actiontimer < 2.4 ){
-				Act.y = -20 + 25 * actiontimer;
+				Act.y = -60 + 25 * actiontimer;
 			}
 			else if( actiontimer < 2.8 ){
-				Act.y = -( 25 * actiontimer );
+				Act.y = 60 - 25 * actiontimer;
 			}
 			else if( actiontimer < 3.2 ){
-				Act.y = -20 + 25 * actiontimer;
+				Act.y = -80 + 25 * actiontimer;
 			}
-			else if( actiontimer < 2.6 ){
-				Act.y = -( 25 * actiontimer );
+			else if( actiontimer < 3.6 ){
+				Act.y = 80 - 25 * actiontimer;
 			}
 			else if( actiontimer < 4.0 ){
-				Act.y = -20 + 25 * actiontimer;
+				Act.y = -100 + 25 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
@@ -763,16 +763,35 @@ public class Sprite2DTestScript : MonoBehaviour {
 			else if( actiontimer < 0.04 ){
 				Act.x = -30 + 750 * actiontimer;
 			}
-			if( actiontimer < 0.02 ){
-				Act.x = 60 - 750 * actiontimer;
+			else if( actiontimer < 0.06 ){
+				Act.x = 30 - 750 * actiontimer;
 			}
-			else if( actiontimer < 0.04 ){
-				Act.x = -90 + 750 * actiontimer;
+			else if( actiontimer < 0.08 ){
+				Act.x = -60 + 750 * actiontimer;
 			}
 			else{
 				actiontimer = 0;
 				actiontype = 0;
 				Act.x = 0;
+			}
+		}
+		else if( actiontype == 12 ){
+			if( actiontimer < 0.02 ){
+				Act.y = -( 750 * actiontimer );
+			}
+			else if( actiontimer < 0.04 ){
+				Act.y = -30 + 750 * actiontimer;
+			}
+			else if( actiontimer < 0.06 ){
+				Act.y = 30 - 750 * actiontimer;
+			}
+			else if( actiontimer < 0.08 ){
+				Act.y = -60 + 750 * actiontimer;
+			}
+			else{
+				actiontimer = 0;
+				actiontype = 0;
+				Act.y = 0;
 			}
 		}
 		else if( actiontype == 13 ){

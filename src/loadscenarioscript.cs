@@ -1054,10 +1054,10 @@ public class LoadScenarioScript : MonoBehaviour
 
         if (texts[text_num].Contains("+="))
         {
-            // Indexes below 199 are existing variables. A name not yet known gets index 200+slot,
+            // Indexes below 200 are existing variables. A name not yet known gets index 200+slot,
             // and only plain "=" registers it, e.g. index 205 stores the name and value in slot 5.
             // Adding to or subtracting from an unknown name does nothing.
-            if (index < 199)
+            if (index < 200)
             {
                 num = int.Parse(temp[1]);
                 VariableNum[index] = VariableNum[index] + num;
@@ -1065,7 +1065,7 @@ public class LoadScenarioScript : MonoBehaviour
         }
         else if (texts[text_num].Contains("-="))
         {
-            if (index < 199)
+            if (index < 200)
             {
                 num = int.Parse(temp[1]);
                 VariableNum[index] = VariableNum[index] - num;
@@ -1073,7 +1073,7 @@ public class LoadScenarioScript : MonoBehaviour
         }
         else if (texts[text_num].Contains("=") && index != 1000)
         {
-            if (index < 199)
+            if (index < 200)
             {
                 num = int.Parse(temp[1]);
                 VariableNum[index] = num;

@@ -46,7 +46,7 @@ public class FlowTests
 	public void WaitsEffectsAndHidingTheWindow()
 	{
 		using Play p = new Play("GameTitle", ";fx\n[eval exp=\"f.day_count = 5\"]\n[calendar 1]\ncal\n[monthweeksw]\nmw\n[setquake]\n[quake time=\"500\"]\nq\n"
-			+ "[shock time=\"300\"]\ns\n[impact time=\"300\"]\ni\n[ChangeWindow sw=\"1\"]\ncw\n[OffMes]\n[wait time=\"1000\"]\n[OnMes]\nwaited\n[wait time=\"500\"]\n[tutowait]\ntw\nafter\n");
+			+ "[shock time=\"300\"]\ns\n[impact time=\"300\"]\ni\n[ChangeWindow sw=\"1\"]\ncw\n[OffMes]\n[wait time=\"1000\"]\n[OnMes]\nwaited\n[tutowait]\ntw\nafter\n");
 		// Day 5, week 1: Friday the 6th of May.
 		File.WriteAllBytes(p.Material + "/sysimage/k_m-5.png", Play.Png(35, 45));
 		File.WriteAllBytes(p.Material + "/sysimage/k_m-6.png", Play.Png(36, 46));
@@ -98,14 +98,20 @@ public class FlowTests
 		Host.Click(640, 300, 1);
 		Assert.Equal("waited", Play.Message);
 
-		// A forced wait hides the window until a click moves the story on.
+		// A forced wait hides the window until a later click or Enter shows the next line, one line
+		// for a held keypad Enter.
 		Host.Run(0.2f);
 		Host.Click(640, 300);
 		Host.Run(1.5f);
 		Assert.Empty(Play.Draws("Label"));
 		Assert.Equal("waited", QSaveQLoadScript.instanse.ReturnText());
-		Host.Click(640, 300);
+		Host.Hold(KeyCode.KeypadEnter);
+		Host.Run(0.3f);
+		Host.Release(KeyCode.KeypadEnter);
 		Assert.Equal("tw", QSaveQLoadScript.instanse.ReturnText());
+		Assert.Equal("tw", Play.Message);
+		Play.Next();
+		Assert.Equal("after", Play.Message);
 		Assert.Equal(0, Host.Errors);
 	}
 

@@ -43,6 +43,8 @@ public class PictureTests
 		Assert.True(first > 0.9f);
 		Host.Run(0.5f);
 		Assert.True(Play.Draws("Texture").Single().color.a < first - 0.4f);
+		Host.Run(1);
+		Assert.Equal(0, Play.Draws("Texture").Single().color.a);
 	}
 
 	[Fact]

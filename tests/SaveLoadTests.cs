@@ -155,7 +155,9 @@ public class SaveLoadTests
 		Host.Run(1);
 		var ways = new (System.Action leave, string scene)[] {
 			(() => Host.Click(702 + 75, 40), "SaveScene"), (() => Host.Click(1042 + 75, 40), "GameMain"),
-			(() => Host.Key(KeyCode.Escape), "GameMain"), (() => Host.Click(10, 10, 1), "GameMain") };
+			(() => Host.Key(KeyCode.Escape), "GameMain"),
+			// A right click held down backs out once, while it is still held.
+			(() => { Host.Click(10, 10, 1, 1); Assert.Equal("GameMain", Host.Scene); }, "GameMain") };
 		foreach (var way in ways)
 		{
 			Host.Key(KeyCode.L);

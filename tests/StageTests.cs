@@ -56,6 +56,23 @@ public class StageTests
 		Assert.True(c.rc_body.localPosition.y < 240);
 		Host.Run(0.2f);
 		Assert.Equal(240, c.rc_body.localPosition.y);
+		// Each of these actions moves the body smoothly, a step of at most 16 px a frame, and ends at rest.
+		foreach (string action in new[] { "mjj", "mt", "mgb", "mhu", "mpr", "mprx" })
+		{
+			c.MoveAction(action);
+			Vector3 last = c.rc_body.localPosition;
+			bool moved = false;
+			for (int f = 0; f < 250; f++)
+			{
+				Host.Frame();
+				Vector3 now = c.rc_body.localPosition;
+				Assert.True(System.Math.Abs(now.x - last.x) <= 16 && System.Math.Abs(now.y - last.y) <= 16, action + " " + last.x + "," + last.y + " to " + now.x + "," + now.y);
+				moved |= now.x != 200 || now.y != 240;
+				last = now;
+			}
+			Assert.True(moved, action);
+			Assert.Equal(new Vector3(200, 240, 0), last);
+		}
 
 		Play.Next();
 		Host.Run(0.6f);

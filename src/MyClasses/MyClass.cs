@@ -26,7 +26,7 @@ namespace MyClasses
 		/// </summary>
 		private byte[] LoadBytes(string path)
 	    {
-	    FileStream fs = new FileStream(path, FileMode.Open);
+	    FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
 	    BinaryReader br = new BinaryReader(fs);
 	    byte[] ImgDat = br.ReadBytes((int)br.BaseStream.Length);
 	    br.Close();
@@ -50,7 +50,11 @@ namespace MyClasses
 	    {
 		string path = "file://" + Application.dataPath + "/../../GameMaterial/" + folder_name + "/" + file_name + ".png";
 		WWW dat = new WWW(path);
+		// The request loads in the background: the texture is read once it is done.
+		while (!dat.isDone){
+		}
 		Texture2D t2d = dat.texture;
+		dat.Dispose();
 		return t2d;
 
 	    }

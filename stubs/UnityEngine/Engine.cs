@@ -132,6 +132,15 @@ namespace UnityEngine
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
 	}
 
+	/// <summary>The GUI event being handled: the host calls OnGUI once a frame, as the repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
+	public enum EventType { Repaint }
+
 	/// <summary>One draw call of the frame, kept for the host to show.</summary>
 	public class Drawn
 	{

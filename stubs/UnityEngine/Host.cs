@@ -147,12 +147,13 @@ namespace UnityEngine
 			Frame();
 		}
 
-		/// <summary>Moves there, presses the button in the next frame and releases it in the one after.</summary>
-		public static void Click(float x, float y, int button = 0)
+		/// <summary>Moves there, presses the button in the next frame, keeps it down for held seconds and releases it in the frame after.</summary>
+		public static void Click(float x, float y, int button = 0, float held = 0)
 		{
 			Move(x, y);
 			mouseDown[button] = mouseHeld[button] = true;
 			Frame();
+			Run(held);
 			mouseHeld[button] = false;
 			mouseUp[button] = true;
 			Frame();

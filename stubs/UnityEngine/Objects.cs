@@ -156,12 +156,16 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	/// <summary>file:// urls only.</summary>
-	public class WWW
+	/// <summary>file:// urls only, read when asked for, so the request is done at once and holds nothing to release.</summary>
+	public class WWW : System.IDisposable
 	{
 		readonly string path;
 
 		public WWW(string url) { path = url.Replace("file://", string.Empty); }
+
+		public bool isDone { get { return true; } }
+
+		public void Dispose() { }
 
 		public Texture2D texture
 		{
