@@ -1204,7 +1204,7 @@ public class LoadScenarioScript : MonoBehaviour
         int index = VariableNamechack(temp[0]);
 
         // An unknown variable always gives false.
-        if (index < 199)
+        if (index < 200)
         {
             num = int.Parse(temp[1]);
             if (texts[text_num].Contains("=="))
