@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Choices, waits and effects, auto and skip: jobs 5, 7, 9 and the rain of job 19.</summary>
+/// <summary>Choices, waits and effects, auto and skip, and the rain.</summary>
 public class FlowTests
 {
 	static Drawn Row(string text) { return Play.Draws("Button").Single(d => d.text == text); }

@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The message window and the scenario: jobs 1, 2, 6 and 17.</summary>
+/// <summary>The message window and the scenario: a new game, the encrypted scenario, variables and branches, full screen.</summary>
 public class GameTests
 {
 	[Fact]

@@ -5,7 +5,7 @@ using MyClasses;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Loading pictures and the public picture calls: jobs 3 (.psm), 18 and 19.</summary>
+/// <summary>Loading pictures (.psm too), the test scene's fade and menu, and the public picture calls.</summary>
 public class PictureTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>QSaveQLoadScript through the game and the load screen: jobs 10, 11, 13, 6 (clif) and the records.</summary>
+/// <summary>QSaveQLoadScript through the game and the load screen: quick save and load, the menus, the load screen, clif and the records.</summary>
 public class SaveLoadTests
 {
 	const string Story = ";save\n[BG storage=\"qbg\"]\n[plbgm storage=\"night\"]\n[FG storage=\"girl\" face=\"2\" pos=\"R\"]\n[eval exp=\"f.n = 7\"]\n"

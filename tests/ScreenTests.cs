@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The dialog and the other screens' hooks: jobs 8 (replay), 12, 14 and 15.</summary>
+/// <summary>The dialog and the other screens' hooks: the replay, Escape in the game, the save screen and the dialog's types.</summary>
 public class ScreenTests
 {
 	static bool Dialog { get { return Play.Draws("Texture").Any(d => d.rect.x == 440 && d.rect.y == 260); } }

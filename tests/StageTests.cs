@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Fades, background transitions, characters, sound and scene exits: jobs 3, 4, 8 and 16.</summary>
+/// <summary>Fades, background transitions, characters, sound, scene exits and the bad end.</summary>
 public class StageTests
 {
 	static Drawn Fade { get { return Play.Draws("Texture").FirstOrDefault(d => d.color.r == 0 && d.color.a > 0 && d.rect.width == Screen.width); } }
