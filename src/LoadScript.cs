@@ -347,7 +347,7 @@ void ReadSaveData(){
 string[] result = Directory.GetFiles( Application.dataPath+"/../../GameMaterial/SaveData", "*", SearchOption.AllDirectories );
 if(result!= null){
 	for(int i=0;i<result.Length;i++){
-		for(int n=1;n<41;n++){
+		for(int n=1;n<size;n++){
 		// Both the zero-padded form (savedata01d) and the plain form are accepted, so a slot
 		// counts as present under either file name.
 		if(result[i].IndexOf("savedata0"+n+"d")>= 0 || result[i].IndexOf("savedata"+n+"d")>= 0){
@@ -940,10 +940,10 @@ if(pagenum==1){
 	GUI.DrawTexture(new Rect(numpos[10].x,numpos[10].y,buttonnum[1].width,buttonnum[1].height), buttonnum[1]);
 	GUI.DrawTexture(new Rect(numpos[11].x,numpos[11].y,buttonnum[6].width,buttonnum[6].height), buttonnum[6]);
 }else if(pagenum==5){
-	if(savedata[17]==1)GUI.Label(new Rect(pos[9].x+220,pos[9].y+10,t2d[10].width-230,t2d[9].height-30),savetext[0],fstyle);
-	if(savedata[18]==1)GUI.Label(new Rect(pos[10].x+220,pos[10].y+10,t2d[10].width-230,t2d[10].height-30),savetext[1],fstyle);
-	if(savedata[19]==1)GUI.Label(new Rect(pos[11].x+220,pos[11].y+10,t2d[11].width-230,t2d[11].height-30),savetext[2],fstyle);
-	if(savedata[20]==1)GUI.Label(new Rect(pos[12].x+220,pos[12].y+10,t2d[12].width-230,t2d[12].height-30),savetext[3],fstyle);
+	if(savedata[17]==1)GUI.Label(new Rect(pos[9].x+loadtxt_x,pos[9].y+loadtxt_y,t2d[10].width+loadtxt_w,t2d[9].height+loadtxt_h),savetext[0],fstyle);
+	if(savedata[18]==1)GUI.Label(new Rect(pos[10].x+loadtxt_x,pos[10].y+loadtxt_y,t2d[10].width+loadtxt_w,t2d[10].height+loadtxt_h),savetext[1],fstyle);
+	if(savedata[19]==1)GUI.Label(new Rect(pos[11].x+loadtxt_x,pos[11].y+loadtxt_y,t2d[11].width+loadtxt_w,t2d[11].height+loadtxt_h),savetext[2],fstyle);
+	if(savedata[20]==1)GUI.Label(new Rect(pos[12].x+loadtxt_x,pos[12].y+loadtxt_y,t2d[12].width+loadtxt_w,t2d[12].height+loadtxt_h),savetext[3],fstyle);
 	GUI.DrawTexture(new Rect(numpos[4].x,numpos[4].y,buttonnum[1].width,buttonnum[1].height), buttonnum[1]);
 	GUI.DrawTexture(new Rect(numpos[5].x,numpos[5].y,buttonnum[7].width,buttonnum[7].height), buttonnum[7]);
 	GUI.DrawTexture(new Rect(numpos[6].x,numpos[6].y,buttonnum[1].width,buttonnum[1].height), buttonnum[1]);
