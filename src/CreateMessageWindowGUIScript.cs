@@ -271,15 +271,15 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			// Taller than 16:9: the 1280 width is kept and the height grows. For example 1920x1200
 			// gives 1280*1200/1920 = 800, so winaspy = (800-720)/2 = 40.
 			if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9){
-				float x = 1280*Screen.currentResolution.height;
-				float y = x/Screen.currentResolution.width;
-				winaspy = (y-720)/2;
+				float fix_w = 1280*Screen.currentResolution.height;
+				float fix_h = fix_w/Screen.currentResolution.width;
+				winaspy = (fix_h-720)/2;
 			}else{
 				// Wider than 16:9: the 720 height is kept and the width grows. For example
 				// 2560x1080 gives 720*2560/1080 ≈ 1706.7, so winaspx ≈ 213.3.
-				float x = 720*Screen.currentResolution.width;
-				float y = x/Screen.currentResolution.height;
-				winaspx = (y-1280)/2;
+				float fix_h = 720*Screen.currentResolution.width;
+				float fix_w = fix_h/Screen.currentResolution.height;
+				winaspx = (fix_w-1280)/2;
 			}
 		}
 	}
@@ -1119,15 +1119,15 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		else if (cfwcnt == 3){
 			if (oldFscreen){
 				if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9){
-					float a = 1280*Screen.currentResolution.height;
-					float b = a/Screen.currentResolution.width;
-					Screen.SetResolution(1280, (int)b, true);
-					winaspy = (b-720)/2;
+					float fix_w = 1280*Screen.currentResolution.height;
+					float fix_h = fix_w/Screen.currentResolution.width;
+					Screen.SetResolution(1280, (int)fix_h, true);
+					winaspy = (fix_h-720)/2;
 				}else{
-					float g = 720*Screen.currentResolution.width;
-					float a = g/Screen.currentResolution.height;
-					Screen.SetResolution((int)a, 720, true);
-					winaspx = (a-1280)/2;
+					float fix_h = 720*Screen.currentResolution.width;
+					float fix_w = fix_h/Screen.currentResolution.height;
+					Screen.SetResolution((int)fix_w, 720, true);
+					winaspx = (fix_w-1280)/2;
 				}
 				SetPos();
 			}else{
@@ -1155,15 +1155,15 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				Screen.SetResolution(1280, 720, false);
 			}else{
 				if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9){
-					float a = 1280*Screen.currentResolution.height;
-					float b = a/Screen.currentResolution.width;
-					Screen.SetResolution(1280, (int)b, true);
-					winaspy = (b-720)/2;
+					float fix_w = 1280*Screen.currentResolution.height;
+					float fix_h = fix_w/Screen.currentResolution.width;
+					Screen.SetResolution(1280, (int)fix_h, true);
+					winaspy = (fix_h-720)/2;
 				}else{
-					float g = 720*Screen.currentResolution.width;
-					float a = g/Screen.currentResolution.height;
-					Screen.SetResolution((int)a, 720, true);
-					winaspx = (a-1280)/2;
+					float fix_h = 720*Screen.currentResolution.width;
+					float fix_w = fix_h/Screen.currentResolution.height;
+					Screen.SetResolution((int)fix_w, 720, true);
+					winaspx = (fix_w-1280)/2;
 				}
 			}
 		}
@@ -1177,17 +1177,17 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			oldFscreen = Screen.fullScreen;
 			if (Screen.fullScreen){
 				if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9){
-					float a = 1280*Screen.currentResolution.height;
-					float b = a/Screen.currentResolution.width;
+					float fix_w = 1280*Screen.currentResolution.height;
+					float fix_h = fix_w/Screen.currentResolution.width;
 					Screen.SetResolution(1280, 720, false);
-					Screen.SetResolution(1280, (int)b, true);
-					winaspy = (b-720)/2;
+					Screen.SetResolution(1280, (int)fix_h, true);
+					winaspy = (fix_h-720)/2;
 				}else{
-					float g = 720*Screen.currentResolution.width;
-					float a = g/Screen.currentResolution.height;
+					float fix_h = 720*Screen.currentResolution.width;
+					float fix_w = fix_h/Screen.currentResolution.height;
 					Screen.SetResolution(1280, 720, false);
-					Screen.SetResolution((int)a, 720, true);
-					winaspx = (a-1280)/2;
+					Screen.SetResolution((int)fix_w, 720, true);
+					winaspx = (fix_w-1280)/2;
 				}	
 				
 				SetPos();

@@ -154,11 +154,11 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
             {
 
-                float tmep3 = 1280 * Screen.currentResolution.height;
+                float fix_w = 1280 * Screen.currentResolution.height;
 
-                float temp4 = tmep3 / Screen.currentResolution.width;
+                float fix_h = fix_w / Screen.currentResolution.width;
 
-                winaspy = (temp4 - 720) / 2;
+                winaspy = (fix_h - 720) / 2;
 
             }
 
@@ -168,11 +168,11 @@ public class Sprite2DBGImageScript : MonoBehaviour
 
                 // Screen at 16:9 or wider: virtual width is 720*w/h. E.g. 2560x1080 gives 1706.67,
                 // so winaspx = (1706.67-1280)/2 = about 213 per side.
-                float tmep3 = 720 * Screen.currentResolution.width;
+                float fix_h = 720 * Screen.currentResolution.width;
 
-                float temp4 = tmep3 / Screen.currentResolution.height;
+                float fix_w = fix_h / Screen.currentResolution.height;
 
-                winaspx = (temp4 - 1280) / 2;
+                winaspx = (fix_w - 1280) / 2;
 
             }
 
@@ -354,34 +354,34 @@ public class Sprite2DBGImageScript : MonoBehaviour
                 if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9)
                 {
 
-                    float tmep3 = 1280 * Screen.currentResolution.height;
+                    float fix_w = 1280 * Screen.currentResolution.height;
 
-                    float temp4 = tmep3 / Screen.currentResolution.width;
+                    float fix_h = fix_w / Screen.currentResolution.width;
 
                     // The windowed 1280x720 call comes first, and only then the fullscreen size
                     // with the padded side, which keeps 16:9 content with bands.
                     Screen.SetResolution(1280, 720, false);
 
-                    // temp4 is truncated to int here but kept as a float for winaspy, so the
+                    // fix_h is truncated to int here but kept as a float for winaspy, so the
                     // offset can differ from the applied size by under a pixel.
-                    Screen.SetResolution(1280, (int)temp4, true);
+                    Screen.SetResolution(1280, (int)fix_h, true);
 
-                    winaspy = (temp4 - 720) / 2;
+                    winaspy = (fix_h - 720) / 2;
 
                 }
 
                 else
                 {
 
-                    float tmep3 = 720 * Screen.currentResolution.width;
+                    float fix_h = 720 * Screen.currentResolution.width;
 
-                    float temp4 = tmep3 / Screen.currentResolution.height;
+                    float fix_w = fix_h / Screen.currentResolution.height;
 
                     Screen.SetResolution(1280, 720, false);
 
-                    Screen.SetResolution((int)temp4, 720, true);
+                    Screen.SetResolution((int)fix_w, 720, true);
 
-                    winaspx = (temp4 - 1280) / 2;
+                    winaspx = (fix_w - 1280) / 2;
 
                 }
 

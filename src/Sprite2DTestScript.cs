@@ -103,14 +103,14 @@ public class Sprite2DTestScript : MonoBehaviour {
 			// Compares the aspect with 16:9 using integers. On 1280x1024, 16384 > 11520, so the
 			// height at 1280 width is 1024 and winaspy = (1024 - 720) / 2 = 152.
 			if ( Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9 ){
-				float xx = 1280 * Screen.currentResolution.height;
-				float xxmazi = xx / Screen.currentResolution.width;
-				winaspy = ( xxmazi - 720 ) / 2;
+				float fix_w = 1280 * Screen.currentResolution.height;
+				float fix_h = fix_w / Screen.currentResolution.width;
+				winaspy = ( fix_h - 720 ) / 2;
 			}
 			else {
-				float yy = 720 * Screen.currentResolution.width;
-				float yymazi = yy / Screen.currentResolution.height;
-				winaspx = ( yymazi - 1280 ) / 2;
+				float fix_h = 720 * Screen.currentResolution.width;
+				float fix_w = fix_h / Screen.currentResolution.height;
+				winaspx = ( fix_w - 1280 ) / 2;
 			}
 		}
 	}
@@ -341,21 +341,21 @@ public class Sprite2DTestScript : MonoBehaviour {
 
 			if ( Screen.fullScreen ){
 				if ( Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9 ){
-					float xx = 1280 * Screen.currentResolution.height;
-					float xxmazi = xx / Screen.currentResolution.width;
+					float fix_w = 1280 * Screen.currentResolution.height;
+					float fix_h = fix_w / Screen.currentResolution.width;
 					// Goes windowed at 1280x720 first, then fullscreen with one side kept at 1280
 					// or 720 to match the monitor. On 1920x1200 this gives 1280x800; on 2560x1080
 					// it gives 1706x720 after the int cast.
 					Screen.SetResolution( 1280, 720, false );
-					Screen.SetResolution( 1280, (int)xxmazi, true );
-					winaspy = ( xxmazi - 720 ) / 2;
+					Screen.SetResolution( 1280, (int)fix_h, true );
+					winaspy = ( fix_h - 720 ) / 2;
 				}
 				else {
-					float yy = 720 * Screen.currentResolution.width;
-					float yymazi = yy / Screen.currentResolution.height;
+					float fix_h = 720 * Screen.currentResolution.width;
+					float fix_w = fix_h / Screen.currentResolution.height;
 					Screen.SetResolution( 1280, 720, false );
-					Screen.SetResolution( (int)yymazi, 720, true );
-					winaspx = ( yymazi - 1280 ) / 2;
+					Screen.SetResolution( (int)fix_w, 720, true );
+					winaspx = ( fix_w - 1280 ) / 2;
 				}
 			}
 			else { 
