@@ -179,8 +179,8 @@ public class Sprite2DTestScript : MonoBehaviour {
 				}else if( eye == 2 ){
 					eye = 0;
 					oldTime = Time.realtimeSinceStartup;
-					int ccc = Random.Range( 0, 10 );
-					if( ccc<7 ){
+					int roll = Random.Range( 0, 10 );
+					if( roll<7 ){
 						INTERVAL = Random.Range( 1.0f, 2.5f );
 
 					}else{
@@ -202,13 +202,13 @@ public class Sprite2DTestScript : MonoBehaviour {
 				feedtimer = feedtimer - Time.deltaTime;
 				if( feedtimer < 0 ){
 					feedtimer = 0;
-					Color after = sr_face.GetComponent<Image>().color;
-					after.a = 1f;
-					sr_face.GetComponent<Image>().color = after;
+					Color facecolor = sr_face.GetComponent<Image>().color;
+					facecolor.a = 1f;
+					sr_face.GetComponent<Image>().color = facecolor;
 
-					Color bfter = sr_body.GetComponent<Image>().color;
-					bfter.a = 1f;
-					sr_body.GetComponent<Image>().color = bfter;
+					Color bodycolor = sr_body.GetComponent<Image>().color;
+					bodycolor.a = 1f;
+					sr_body.GetComponent<Image>().color = bodycolor;
 					sr_body.gameObject.SetActive( true );
 					er_face.gameObject.SetActive( false );
 					er_body.gameObject.SetActive( false );
@@ -219,32 +219,32 @@ public class Sprite2DTestScript : MonoBehaviour {
 						// Same file as before: new alpha = 2 - 4f, which is 0 at f=0.5 and 1 at
 						// f=0.25. Old alpha stays 1 until f=0.25, then is 4f, reaching 0 at f=0.
 						// The new image is fully in before the old one starts to fade.
-						float ss22 = 0;
+						float inalpha = 0;
 						// 透明度を上げて表示する。
 						if( feedtimer > 0.25 ){
-							ss22 = (float)( 0.5f - ( feedtimer * 2 - 0.5 ) );
-						}else{ ss22 = 0.5f; }
-						ss22 = ss22 * 2;
-						Color after = sr_face.GetComponent<Image>().color;
-						after.a = ss22;
-						sr_face.GetComponent<Image>().color = after;
-						Color bfter = sr_body.GetComponent<Image>().color;
-						bfter.a = ss22;
-						sr_body.GetComponent<Image>().color = bfter;
+							inalpha = (float)( 0.5f - ( feedtimer * 2 - 0.5 ) );
+						}else{ inalpha = 0.5f; }
+						inalpha = inalpha * 2;
+						Color facecolor = sr_face.GetComponent<Image>().color;
+						facecolor.a = inalpha;
+						sr_face.GetComponent<Image>().color = facecolor;
+						Color bodycolor = sr_body.GetComponent<Image>().color;
+						bodycolor.a = inalpha;
+						sr_body.GetComponent<Image>().color = bodycolor;
 
 						// 透明度を下げて表示する。
-						float ss32 = 0;
+						float outalpha = 0;
 						if( feedtimer < 0.25 ){
-							ss32 = (float)( feedtimer * 2 );
-						}else{ ss32 = 0.5f; }
-						ss32 = ss32 * 2;
+							outalpha = feedtimer * 2;
+						}else{ outalpha = 0.5f; }
+						outalpha = outalpha * 2;
 						// 目パチも
-						Color eafter = er_face.GetComponent<Image>().color;
-						eafter.a = ss32;
-						er_face.GetComponent<Image>().color = eafter;
-						Color febfter = er_body.GetComponent<Image>().color;
-						febfter.a = ss32;
-						er_body.GetComponent<Image>().color = febfter;
+						Color efacecolor = er_face.GetComponent<Image>().color;
+						efacecolor.a = outalpha;
+						er_face.GetComponent<Image>().color = efacecolor;
+						Color ebodycolor = er_body.GetComponent<Image>().color;
+						ebodycolor.a = outalpha;
+						er_body.GetComponent<Image>().color = ebodycolor;
 					}
 
 
@@ -252,32 +252,32 @@ public class Sprite2DTestScript : MonoBehaviour {
 						// Different file: new alpha = 1.66 - 3.32f, which is 0 at f=0.5 and about
 						// 1 at f=0.2. Old alpha stays 1 until f=0.3, then is 3.32f. Between f=0.3
 						// and f=0.2 both are near opaque.
-						float ss222 = 0;
+						float inalpha = 0;
 						// 透明度を上げて表示する。
 						if( feedtimer > 0.2 ){
-							ss222 = (float)( 0.5f - ( feedtimer * 1.66f - 0.33 ) );
-						}else{ ss222 = 0.5f; }
-						ss222 = ss222 * 2;
-						Color after = sr_face.GetComponent<Image>().color;
-						after.a = ss222;
-						sr_face.GetComponent<Image>().color = after;
-						Color bfter = sr_body.GetComponent<Image>().color;
-						bfter.a = ss222;
-						sr_body.GetComponent<Image>().color = bfter;
+							inalpha = (float)( 0.5f - ( feedtimer * 1.66f - 0.33 ) );
+						}else{ inalpha = 0.5f; }
+						inalpha = inalpha * 2;
+						Color facecolor = sr_face.GetComponent<Image>().color;
+						facecolor.a = inalpha;
+						sr_face.GetComponent<Image>().color = facecolor;
+						Color bodycolor = sr_body.GetComponent<Image>().color;
+						bodycolor.a = inalpha;
+						sr_body.GetComponent<Image>().color = bodycolor;
 
 						// 透明度を下げて表示する。
-						float ss322 = 0;
+						float outalpha = 0;
 						if( feedtimer < 0.3 ){
-							ss322 = (float)( feedtimer * 1.66f );
-						}else{ ss322 = 0.5f; }
-						ss322 = ss322 * 2;
+							outalpha = feedtimer * 1.66f;
+						}else{ outalpha = 0.5f; }
+						outalpha = outalpha * 2;
 						// 目パチも
-						Color eafter = er_face.GetComponent<Image>().color;
-						eafter.a = ss322;
-						er_face.GetComponent<Image>().color = eafter;
-						Color febfter = er_body.GetComponent<Image>().color;
-						febfter.a = ss322;
-						er_body.GetComponent<Image>().color = febfter;
+						Color efacecolor = er_face.GetComponent<Image>().color;
+						efacecolor.a = outalpha;
+						er_face.GetComponent<Image>().color = efacecolor;
+						Color ebodycolor = er_body.GetComponent<Image>().color;
+						ebodycolor.a = outalpha;
+						er_body.GetComponent<Image>().color = ebodycolor;
 					}
 				}
 			}
@@ -296,12 +296,12 @@ public class Sprite2DTestScript : MonoBehaviour {
 					er_body.gameObject.SetActive( false );
 				}
 				else{
-					Color after = sr_face.GetComponent<Image>().color;
-					after.a = feedtimer * 2;
-					sr_face.GetComponent<Image>().color = after;
-					Color bfter = sr_body.GetComponent<Image>().color;
-					bfter.a = feedtimer * 2;
-					sr_body.GetComponent<Image>().color = bfter;
+					Color facecolor = sr_face.GetComponent<Image>().color;
+					facecolor.a = feedtimer * 2;
+					sr_face.GetComponent<Image>().color = facecolor;
+					Color bodycolor = sr_body.GetComponent<Image>().color;
+					bodycolor.a = feedtimer * 2;
+					sr_body.GetComponent<Image>().color = bodycolor;
 				}
 			}
 		}
@@ -456,19 +456,19 @@ public class Sprite2DTestScript : MonoBehaviour {
 
 		// New layers start transparent and the er_ copies start opaque. Update blends them from
 		// feedtimer = 0.5.
-		Color aaa0 = sr_face.GetComponent<Image>().color;
-		aaa0.a = 0f;
-		sr_face.GetComponent<Image>().color = aaa0;
-		Color bbb0 = sr_body.GetComponent<Image>().color;
-		bbb0.a = 0f;
-		sr_body.GetComponent<Image>().color = bbb0;
+		Color facecolor = sr_face.GetComponent<Image>().color;
+		facecolor.a = 0f;
+		sr_face.GetComponent<Image>().color = facecolor;
+		Color bodycolor = sr_body.GetComponent<Image>().color;
+		bodycolor.a = 0f;
+		sr_body.GetComponent<Image>().color = bodycolor;
 
-		Color ccc0 = er_face.GetComponent<Image>().color;
-		ccc0.a = 1f;
-		er_face.GetComponent<Image>().color = ccc0;
-		Color ddd0 = er_body.GetComponent<Image>().color;
-		ddd0.a = 1f;
-		er_body.GetComponent<Image>().color = ddd0;
+		Color efacecolor = er_face.GetComponent<Image>().color;
+		efacecolor.a = 1f;
+		er_face.GetComponent<Image>().color = efacecolor;
+		Color ebodycolor = er_body.GetComponent<Image>().color;
+		ebodycolor.a = 1f;
+		er_body.GetComponent<Image>().color = ebodycolor;
 		// 無駄に奥から来る処理終了
 
 		CreateMessageWindowGUIScript.instanse.Screenshotcap();
