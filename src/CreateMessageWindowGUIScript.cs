@@ -253,7 +253,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 
 	//次の文章
 	private string text = null;
-	private int text_num = 0;
+	private int text_length = 0;
 	private string backupmes;
 
 	private string GameFrom;
@@ -467,7 +467,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 			LoadScenarioScript.ShowTextNumPlus();
 			backupmes = text;
 			text = LoadScenarioScript.GetShowText();
-			text_num = LoadScenarioScript.GetShowTextLength();
+			text_length = LoadScenarioScript.GetShowTextLength();
 
 			FadeInOutScript.StartAlphaFade(Color.black, true, 1.0f, 1.1f);
 
@@ -618,9 +618,9 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		string[] temporary;
 		string[] temporary2;
 		char[] charchu = {' ','='};
-		float num1 = 0;
-		float num2 = 0;
-		float num3 = 0;
+		float red = 0;
+		float green = 0;
+		float blue = 0;
 		
 		temporary = QSaveQLoadScript.instanse.LoadCharaName();
 		CharaName = new string[temporary.Length];
@@ -629,10 +629,10 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		for (int i = 0; i < temporary.Length; i++){
 			temporary2 = temporary[i].Split (charchu, StringSplitOptions.RemoveEmptyEntries);
 			CharaName[i] = temporary2[0];
-			num1 = float.Parse(temporary2[1]);
-			num2 = float.Parse(temporary2[2]);
-			num3 = float.Parse(temporary2[3]);
-			NameColor[i] = new Color(num1/255,num2/255,num3/255,1.0f);
+			red = float.Parse(temporary2[1]);
+			green = float.Parse(temporary2[2]);
+			blue = float.Parse(temporary2[3]);
+			NameColor[i] = new Color(red/255,green/255,blue/255,1.0f);
 		}
 	}
 
@@ -714,7 +714,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 							LoadScenarioScript.ShowTextNumPlus();
 							backupmes = text;
 							text = LoadScenarioScript.GetShowText();
-							text_num = LoadScenarioScript.GetShowTextLength();
+							text_length = LoadScenarioScript.GetShowTextLength();
 							advanced = true;
 						}
 					}
@@ -781,7 +781,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 							m_curTim = time;
 							// m_textPos may go one past the end, so the else branch only runs on
 							// the step after the full text has shown.
-							if (m_textPos <= text_num && m_textPos <= text.Length) {
+							if (m_textPos <= text_length && m_textPos <= text.Length) {
 								if (text != null){
 									show_message = text.Substring(0, m_textPos);
 								}
@@ -827,7 +827,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						LoadScenarioScript.ShowTextNumPlus();
 						backupmes = text;
 						text = LoadScenarioScript.GetShowText();
-						text_num = LoadScenarioScript.GetShowTextLength();
+						text_length = LoadScenarioScript.GetShowTextLength();
 						clickbutton = false;
 					}
 				}
@@ -854,7 +854,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						LoadScenarioScript.ShowTextNumPlus();
 						backupmes = text;
 						text = LoadScenarioScript.GetShowText();
-						text_num = LoadScenarioScript.GetShowTextLength();
+						text_length = LoadScenarioScript.GetShowTextLength();
 					}
 				}
 				// Any menu key or click stops a running skip, unless Ctrl is held (Ctrl-held skip
@@ -875,7 +875,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 							LoadScenarioScript.ShowTextNumPlus();
 							backupmes = text;
 							text = LoadScenarioScript.GetShowText();
-							text_num = LoadScenarioScript.GetShowTextLength();
+							text_length = LoadScenarioScript.GetShowTextLength();
 							
 							if (!wait_select){
 								show_skip = false;
@@ -915,7 +915,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						LoadScenarioScript.ShowTextNumPlus();
 						backupmes = text;
 						text = LoadScenarioScript.GetShowText();
-						text_num = LoadScenarioScript.GetShowTextLength();
+						text_length = LoadScenarioScript.GetShowTextLength();
 						//あるところまでしか進まなくする処理	
 						m_textPos = LoadScenarioScript.GetShowTextLength();
 						waittime = 0;
@@ -984,7 +984,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						backupmes = text;
 						LoadScenarioScript.ShowTextNumPlus();
 						text = LoadScenarioScript.GetShowText();
-						text_num = LoadScenarioScript.GetShowTextLength();
+						text_length = LoadScenarioScript.GetShowTextLength();
 						//あるところまでしか進まなくする処理	
 						m_textPos = LoadScenarioScript.GetShowTextLength();
 						waittime = 0;
@@ -1008,7 +1008,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 						LoadScenarioScript.ShowTextNumPlus();
 						backupmes = text;
 						text = LoadScenarioScript.GetShowText();
-						text_num = LoadScenarioScript.GetShowTextLength();
+						text_length = LoadScenarioScript.GetShowTextLength();
 					}
 				}
 			}
@@ -1023,7 +1023,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				show_msg_window = true;
 				LoadScenarioScript.ShowTextNumPlus();
 				text = LoadScenarioScript.GetShowText();
-				text_num = LoadScenarioScript.GetShowTextLength();
+				text_length = LoadScenarioScript.GetShowTextLength();
 				m_textPos = 0;
 				show_next_text = false;
 				clickbutton = false;
@@ -1255,7 +1255,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				backupmes = text;
 				LoadScenarioScript.ShowTextNumPlus();
 				text = LoadScenarioScript.GetShowText();
-				text_num = LoadScenarioScript.GetShowTextLength();
+				text_length = LoadScenarioScript.GetShowTextLength();
 				//あるところまでしか進まなくする処理	
 				m_textPos = LoadScenarioScript.GetShowTextLength();
 				CreateSeScript.instanse.LoadSE("sys_yes");
@@ -1559,7 +1559,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 					if (hover == "11"){
 						// Hovering a choice with the mouse clears the keyboard cursor. The hovered
 						// row is then highlighted in cyan.
-						OCR ();
+						ResetCursor ();
 						selectstyle[0].normal.textColor = Color.cyan;
 					}else{
 						selectstyle[0].normal.textColor = Color.white;
@@ -1568,7 +1568,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				if (nowflg[12] != didflg[12]){
 					didflg[12] = nowflg[12];
 					if (hover == "12"){
-						OCR ();
+						ResetCursor ();
 						selectstyle[1].normal.textColor = Color.cyan;
 					}else{
 						selectstyle[1].normal.textColor = Color.white;
@@ -1577,7 +1577,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				if (nowflg[13] != didflg[13]){
 					didflg[13] = nowflg[13];
 					if (hover == "13"){
-						OCR ();
+						ResetCursor ();
 						selectstyle[2].normal.textColor = Color.cyan;
 					}else{
 						selectstyle[2].normal.textColor = Color.white;
@@ -1586,7 +1586,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				if (nowflg[14] != didflg[14]){
 					didflg[14] = nowflg[14];
 					if (hover == "14"){
-						OCR ();
+						ResetCursor ();
 						selectstyle[3].normal.textColor = Color.cyan;
 					}else{
 						selectstyle[3].normal.textColor = Color.white;
@@ -1595,7 +1595,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 				if (nowflg[15] != didflg[15]){
 					didflg[15] = nowflg[15];
 					if (hover == "15"){
-						OCR ();
+						ResetCursor ();
 						selectstyle[4].normal.textColor = Color.cyan;
 					}else{
 						selectstyle[4].normal.textColor = Color.white;
@@ -1693,7 +1693,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 	/// <summary>
 	/// Clears the keyboard cursor and every choice highlight, and plays the hover sound.
 	/// </summary>
-	void OCR(){
+	void ResetCursor(){
 		CreateSeScript.instanse.LoadSE("sys_over");
 		CursorNum = 0;
 		selectstyle[0].normal.textColor = Color.white;
@@ -2282,7 +2282,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour {
 		m_textPos = 0;
 		backupmes = text;
 		text = LoadScenarioScript.GetShowText();
-		text_num = LoadScenarioScript.GetShowTextLength();
+		text_length = LoadScenarioScript.GetShowTextLength();
 	}
 	
 	//強制待ち時間、ワードウェイトがない
