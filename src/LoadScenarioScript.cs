@@ -112,11 +112,11 @@ public class LoadScenarioScript : MonoBehaviour
         stg = Application.dataPath + "/../../GameMaterial/data.txt";
         if (System.IO.File.Exists(stg)==true)
         {
-            System.IO.FileInfo encoding = new System.IO.FileInfo(stg);
+            System.IO.FileInfo fi = new System.IO.FileInfo(stg);
 
             try
             {
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(encoding.OpenRead(), System.Text.Encoding.UTF8)
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(fi.OpenRead(), System.Text.Encoding.UTF8)
                         )
                 {
                     string read = sr.ReadToEnd();
@@ -317,11 +317,11 @@ public class LoadScenarioScript : MonoBehaviour
                 // Half-width spaces become full-width spaces, both in the shown text and in the
                 // backlog copy.
                 text = text.Replace(" ", "\u3000");
-                string ttt = text.Replace("[r]", string.Empty);
-                ttt = ttt.Replace(" ", "\u3000");
+                string logtext = text.Replace("[r]", string.Empty);
+                logtext = logtext.Replace(" ", "\u3000");
                 // log_num is the slot for the next entry. Any "pv" voice given before this line
                 // has already been written to the same slot, so the voice belongs to this line.
-                logs[log_num] = string.Empty + LastName + string.Empty + ttt;
+                logs[log_num] = string.Empty + LastName + string.Empty + logtext;
 
                 // A line equal to the entry before it is not logged again, and its slot goes back
                 // to "empty".
@@ -1262,31 +1262,26 @@ public class LoadScenarioScript : MonoBehaviour
     public static int ReturnDay()
     {
         int index=VariableNamechack("f.day_count");
-        int days=VariableNum[index];
-        return days;
+        return VariableNum[index];
     }
 
 	public static int meter3Variable() {
 		int index = VariableNamechack ("meter");
-		int mtt = VariableNum [index];
-		return mtt;
+		return VariableNum [index];
 	}
 
 	public static int meter6Variable() {
 		int index = VariableNamechack ("experience");
-		int mtt = VariableNum [index];
-		return mtt;
+		return VariableNum [index];
 	}
 
 	public static int meter3swVariable() {
 		int index = VariableNamechack ("3meter");
-		int mtt = VariableNum [index];
-		return mtt;
+		return VariableNum [index];
 	}
 	public static int meter6swVariable() {
 		int index = VariableNamechack ("6meter");
-		int mtt = VariableNum [index];
-		return mtt;
+		return VariableNum [index];
 	}
 
     /// <summary>
@@ -1295,14 +1290,11 @@ public class LoadScenarioScript : MonoBehaviour
     /// </summary>
     static int VariableNamechack(string stg)
     {
-        int i = 1000;
-
         for (int a = 0; a < 200; a++)
         {
             if (VariableName[a].Equals(stg))
             {
-                i=a;
-                return i;
+                return a;
             }
         }
 
@@ -1310,8 +1302,7 @@ public class LoadScenarioScript : MonoBehaviour
         {
             if (VariableName[a].Equals("empty"))
             {
-                i=a + 200;
-                return i;
+                return a + 200;
             }
         }
 
