@@ -106,7 +106,7 @@ void Awake(){
 		blsw = true;//目的は「GUIのブラックアウト」
 		Application.LoadLevel("GameTitle");
 		});
-		}else if(timer > 4f)
+		}else if(timer > Intervaltime)
 		{
 		//クリックされたら遷移まで飛ばす
 		if(Input.GetKeyDown(KeyCode.Return)||Input.GetMouseButtonDown(0)){
