@@ -495,7 +495,7 @@ void Update()
 }
 #endregion
 
-#region ChackFullScreen
+#region ChackFullScWin
 /// <summary>
 /// Fullscreen switch with a fade, run as a staged sequence over several frames by cfwcnt. The
 /// default case starts it, then 1 waits for feedcnt, 2 goes windowed, 3 applies the target mode and
@@ -578,7 +578,7 @@ feedcnt = 0;
 }
 #endregion
 
-#region ChaclFullScreen
+#region ChackFullScreen
 
 /// <summary>
 /// Called every frame. When the fullscreen state flips, it resizes to a 1280-wide or 720-high
